@@ -1,0 +1,29 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class panelOptionsOK : MonoBehaviour
+{
+	public GameObject panelOptions;
+	
+	public Toggle sound;
+	public Toggle window;
+	public void PanelOptions()
+	{
+		Parametrs.activeSound = sound.isOn;
+		Parametrs.activeWindow = window.isOn;
+	
+		if(window.isOn)
+		{
+		    // Windowed mode uses three quarters of the current size, e.g. 1920x1080 becomes
+		    // 1440x810.
+		    Screen.SetResolution(Screen.width-Screen.width/4,Screen.height-Screen.height/4,false);
+		}
+		else
+		{
+			Resolution tempRes = Screen.currentResolution;
+			// Fullscreen uses the monitor's current resolution.
+			Screen.SetResolution(tempRes.width,Screen.currentResolution.height,true);
+		}
+	panelOptions.active = false;
+	}
+}
