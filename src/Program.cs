@@ -173,7 +173,7 @@ public static class Program
 					break;
 				case "wait2":
 					Frames(float.Parse(w[1]));
-					break;
+					return;
 				case "mouse3":
 				case "touch3":
 					Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
