@@ -9,11 +9,11 @@ public static class Program
 {
 	const string help = "commands: click NAME, toggle NAME on|off, hold Up|Down|Escape|Return SECONDS, wait SECONDS, mouse X Y, touch X Y";
 
-	static GameObject Make(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true)
+	static GameObject Make(string name, GameObject parent = null, float x = 0, bool active = true)
 	{
 		GameObject g = new GameObject(name);
 		g.transform.parent = parent == null ? null : parent.transform;
-		g.transform.position = new Vector3(x, y, 0);
+		g.transform.position = new Vector3(x, 0, 0);
 		g.SetActive(active);
 		return g;
 	}
@@ -29,7 +29,7 @@ public static class Program
 
 	static T Button<T>(string name, GameObject parent, Func<T, Action> click, bool active = true) where T : MonoBehaviour, new()
 	{
-		GameObject g = Make(name, parent, 0, 0, active);
+		GameObject g = Make(name, parent, 0, active);
 		T s = g.AddComponent<T>();
 		g.AddComponent<Button>().onClick = click(s);
 		return s;
@@ -53,7 +53,7 @@ public static class Program
 		Screen.height = windowed ? 810 : 1080;
 		Application.quit = false;
 		// Prefabs are kept under an inactive holder.
-		GameObject prefabs = Make("Prefabs", null, 0, 0, false);
+		GameObject prefabs = Make("Prefabs", null, 0, false);
 
 		GameObject cam = Make("Camera");
 		cam.tag = "MainCamera";
@@ -62,7 +62,7 @@ public static class Program
 
 		Parametrs par = Make("Parametrs").AddComponent<Parametrs>();
 		par.gameCursor = new Texture2D { name = "cursor" };
-		par.totalScorePanel = Make("TotalScore", par.gameObject, 0, 0, false);
+		par.totalScorePanel = Make("TotalScore", par.gameObject, 0, false);
 		par.totalScorePanel.AddComponent<Text>().text = "Total score:";
 		par.totalScoreText = Make("TotalScoreText", par.totalScorePanel);
 		par.totalScoreText.AddComponent<Text>();
@@ -72,7 +72,7 @@ public static class Program
 		par.bResume = Button<ButtonResume>("Resume", menu, s => s.Resume, false).gameObject;
 		ButtonOptions options = Button<ButtonOptions>("Options", menu, s => s.Options);
 		Button<ButtonExit>("Exit", menu, s => s.Exit);
-		GameObject panel = Make("PanelOptions", menu, 0, 0, false);
+		GameObject panel = Make("PanelOptions", menu, 0, false);
 		options.panelOptions = panel;
 		options.sound = Make("Sound", panel).AddComponent<Toggle>();
 		options.window = Make("Window", panel).AddComponent<Toggle>();
@@ -82,7 +82,7 @@ public static class Program
 		ok.window = options.window;
 		Button<panelOptionsCancel>("Cancel", panel, s => s.PanelOptions).panelOptions = panel;
 
-		VisualControl hint = Make("VisualControl", null, 0, 0, false).AddComponent<VisualControl>();
+		VisualControl hint = Make("VisualControl", null, 0, false).AddComponent<VisualControl>();
 		hint.visualControl = hint.gameObject;
 		hint.arrowUp = Arrow("ArrowUp", hint.gameObject);
 		hint.arrowDown = Arrow("ArrowDown", hint.gameObject);

@@ -216,13 +216,7 @@ namespace UnityEngine
 		{
 			bool found = false;
 			foreach (MonoBehaviour m in comps.OfType<MonoBehaviour>().ToList())
-			{
-				MethodInfo f = m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				if (f == null)
-					continue;
-				f.Invoke(m, args);
-				found = true;
-			}
+				found |= m.Call(message, args);
 			return found;
 		}
 	}
@@ -242,7 +236,16 @@ namespace UnityEngine
 		public Transform parent;
 	}
 
-	public class MonoBehaviour : Component { }
+	public class MonoBehaviour : Component
+	{
+		// Calls the script's method of that name, private ones too; false when it has none.
+		internal bool Call(string message, params object[] args)
+		{
+			MethodInfo f = GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			f?.Invoke(this, args);
+			return f != null;
+		}
+	}
 
 	public class Collider : Component
 	{
@@ -305,7 +308,7 @@ namespace UnityEngine
 		{
 			foreach (MonoBehaviour m in scripts)
 				if (m.gameObject.activeInHierarchy && (once == null || once.Add(m)))
-					m.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(m, null);
+					m.Call(message);
 		}
 
 		public static void Frame()
