@@ -28,6 +28,8 @@ public class ButtonStart : MonoBehaviour
 		TextScore.count = 0;//Обнуление очков		
 		
 		Parametrs.menu.SetActive(false);//Выключаем объект меню
+		// A new game leaves no paused game to resume.
+		GameObject.Find ("Parametrs").GetComponent<Parametrs>().bResume.SetActive(false);
 		
 		Parametrs.activeGame = true;
 		

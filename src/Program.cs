@@ -178,7 +178,7 @@ public static class Program
 				case "touch3":
 					Input.mousePosition = new Vector3(float.Parse(w[1]), float.Parse(w[2]), 0);
 					if (w[0] == "touch")
-						Input.touches = new[] { new Touch { phase = TouchPhase.Began } };
+						Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = new Vector2(Input.mousePosition.x, Input.mousePosition.y) } };
 					break;
 				default:
 					Console.WriteLine(help);

@@ -5,9 +5,9 @@ public class TouchToMouse : MonoBehaviour {
     void Update ()
     {
         //Тач для вебгл, смысла в этом нет, просто пусть будет
-        Ray rayMousePos = Camera.main.ScreenPointToRay(Input.mousePosition);
         foreach (Touch tc in Input.touches)
         {
+            Ray rayMousePos = Camera.main.ScreenPointToRay(tc.position);
             RaycastHit _raycastHit;
             if (Physics.Raycast(rayMousePos, out _raycastHit) == false)
                 continue;

@@ -14,9 +14,9 @@ public class panelOptionsOK : MonoBehaviour
 	
 		if(window.isOn)
 		{
-		    // Windowed mode uses three quarters of the current size, e.g. 1920x1080 becomes
-		    // 1440x810.
-		    Screen.SetResolution(Screen.width-Screen.width/4,Screen.height-Screen.height/4,false);
+		    // Windowed mode uses three quarters of the monitor's size, e.g. 1920x1080 becomes
+		    // 1440x810, so a window keeps its size when confirmed again.
+		    Screen.SetResolution(Screen.currentResolution.width-Screen.currentResolution.width/4,Screen.currentResolution.height-Screen.currentResolution.height/4,false);
 		}
 		else
 		{

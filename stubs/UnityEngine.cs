@@ -9,7 +9,7 @@ namespace UnityEngine
 	public enum KeyCode { UpArrow, DownArrow, Escape, Return }
 	public enum TouchPhase { Began }
 
-	public struct Touch { public TouchPhase phase; }
+	public struct Touch { public TouchPhase phase; public Vector2 position; }
 	public struct Resolution { public int width, height; }
 	public struct Rect { public float x, y, width, height; public Rect(float x, float y, float w, float h) { this.x = x; this.y = y; width = w; height = h; } }
 	public struct Color { public float r, g, b, a; public static Color clear = new Color(); }
@@ -26,6 +26,7 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 	}

@@ -75,6 +75,9 @@ public class GameTests
 		Assert.Equal(0, TextScore.count);
 		Assert.DoesNotContain(old, Engine.all);
 		Assert.Single(Engine.all, g => g.name == "Game" && g.transform.parent == null);
+		Hit();
+		Program.Run("hold Return 0.02");
+		Assert.Null(Find("Resume"));
 		New();
 		Parametrs.firstGame = false;
 		Program.Run("click Start");
@@ -294,6 +297,9 @@ public class GameTests
 		Assert.True(Parametrs.activeWindow);
 		Assert.Contains("screen: 1440x810 windowed", output.ToString());
 		Assert.Null(Find("PanelOptions"));
+		Program.Run("click Options");
+		Program.Run("click OK");
+		Assert.Equal(1440, Screen.width);
 		Program.Run("click Options");
 		Program.Run("toggle Window off");
 		Program.Run("click OK");
