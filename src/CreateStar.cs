@@ -111,7 +111,7 @@ public class CreateStar : MonoBehaviour {
 		}
 	
 		// star must hold at least 9 prefabs, since count can reach 8.
-		GameObject temp = Instantiate (star[count]) as GameObject;
+		GameObject temp = Instantiate (star[count]);
 		temp.transform.parent = game.transform;
 		
 		// Same vertical range that StarCollision uses when moving a star off a mine.

@@ -21,7 +21,7 @@ public class FonMove : MonoBehaviour
 	  {
 		// A new background copy is spawned when this one reaches the CreateFon trigger, and this
 		// one is removed when it leaves it.
-		GameObject fonCopy = Instantiate(gameFon, placeCreate.transform.position ,transform.rotation) as GameObject;
+		GameObject fonCopy = Instantiate(gameFon, placeCreate.transform.position ,transform.rotation);
 		fonCopy.name = "gameFon";
 		fonCopy.transform.parent = GameObject.Find("Game").transform;
 	  }

@@ -47,17 +47,17 @@ public class StarCollision : MonoBehaviour
 		// otherwise.
 		if(gameObject.tag == "big")
 		{
-			starPoint = Instantiate(starScore,new Vector3(transform.position.x,transform.position.y+1.0f,transform.position.z),transform.rotation) as GameObject;
+			starPoint = Instantiate(starScore,new Vector3(transform.position.x,transform.position.y+1.0f,transform.position.z),transform.rotation);
 			starPoint.transform.parent = GameObject.Find("Game").transform;
 		}
 		else if(gameObject.tag == "middle")
 		{
-			starPoint = Instantiate(starScore,new Vector3(transform.position.x,transform.position.y+0.85f,transform.position.z),transform.rotation) as GameObject;
+			starPoint = Instantiate(starScore,new Vector3(transform.position.x,transform.position.y+0.85f,transform.position.z),transform.rotation);
 			starPoint.transform.parent = GameObject.Find("Game").transform;
 		}
 		else 
 		{
-			starPoint = Instantiate(starScore,new Vector3(transform.position.x,transform.position.y+0.7f,transform.position.z),transform.rotation) as GameObject;
+			starPoint = Instantiate(starScore,new Vector3(transform.position.x,transform.position.y+0.7f,transform.position.z),transform.rotation);
 			starPoint.transform.parent = GameObject.Find("Game").transform;
 		}
 		
