@@ -32,8 +32,7 @@ public class Parametrs : MonoBehaviour {
         // mode sets it.
         if (Screen.fullScreen)
         {
-            Resolution _resolution = Screen.currentResolution;
-            Screen.SetResolution(_resolution.width, Screen.currentResolution.height, true);
+            Screen.SetResolution(Screen.currentResolution.width, Screen.currentResolution.height, true);
             activeWindow = false;
         } else
         {

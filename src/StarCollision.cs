@@ -19,8 +19,7 @@ public class StarCollision : MonoBehaviour
 	  // until it no longer overlaps.
 	  if (myTrigger.gameObject.tag == "mine")
 	  {
-	  float temp = Random.Range(-3.0f,5.0f);
-	  transform.position = new Vector3(transform.position.x,temp,transform.position.z);
+	  transform.position = new Vector3(transform.position.x,Random.Range(-3.0f,5.0f),transform.position.z);
 	  }
 	  
 	}

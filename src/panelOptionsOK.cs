@@ -20,9 +20,8 @@ public class panelOptionsOK : MonoBehaviour
 		}
 		else
 		{
-			Resolution tempRes = Screen.currentResolution;
 			// Fullscreen uses the monitor's current resolution.
-			Screen.SetResolution(tempRes.width,Screen.currentResolution.height,true);
+			Screen.SetResolution(Screen.currentResolution.width,Screen.currentResolution.height,true);
 		}
 	panelOptions.active = false;
 	}
