@@ -86,9 +86,9 @@ public class CreateStar : MonoBehaviour {
 	{
 		// Random.Range with ints excludes the upper bound, so this yields 1 to 10: half the rolls
 		// pick indices 0-2, three in ten pick 3-5, two in ten pick 6-8.
-		int initialization = Random.Range(1,11);
+		int chance = Random.Range(1,11);
 		
-		switch(initialization)
+		switch(chance)
 		{
 			case 1:
 			case 2:
@@ -111,13 +111,13 @@ public class CreateStar : MonoBehaviour {
 		}
 	
 		// star must hold at least 9 prefabs, since count can reach 8.
-		GameObject temp = Instantiate (star[count]);
-		temp.transform.parent = game.transform;
+		GameObject starCopy = Instantiate (star[count]);
+		starCopy.transform.parent = game.transform;
 		
 		// Same vertical range that StarCollision uses when moving a star off a mine.
 		starPositionY = Random.Range (-3.0f,5.0f);
 		
-		temp.transform.position = new Vector3 (transform.position.x,starPositionY,transform.position.z);
+		starCopy.transform.position = new Vector3 (transform.position.x,starPositionY,transform.position.z);
 
 	}
 }
